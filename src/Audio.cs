@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class Audio : MonoBehaviour {
+
+	/// <summary>
+	/// Removes any "GamePlayM" object and clears SoundInit.AudioBegin so a later SoundInit can
+	/// start music again.
+	/// </summary>
+	void Awake() {
+		GameObject effigy = GameObject.Find ("GamePlayM");
+		if(effigy) {
+			SoundInit.AudioBegin = false;
+			Destroy (effigy);
+		}
+	}
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	
+	}
+}

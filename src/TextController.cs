@@ -1,0 +1,63 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+/// <summary>
+/// Counts down from start to limit once every delayForChangingText seconds, or, when gameOver is
+/// set, shows the final pairs score.
+/// </summary>
+public class TextController : MonoBehaviour {
+
+
+    public int start;
+    public int limit;
+    public float delayForChangingText;
+    public Text mytext;
+    public bool gameOver;
+    private void OnEnable()
+    {
+        if (gameOver)
+        {
+            GameOver();
+        }
+        else
+        {
+            CallToShowText();
+        }
+    }
+    public void CallToShowText()
+    {
+
+        StartCoroutine("WaitForText");
+    }
+    IEnumerator WaitForText()
+    {
+        // The text shows start+1 down to limit+1 and never limit itself; game over fires once
+        // start reaches limit.
+        while (start > limit)
+        {
+            mytext.GetComponent<Text>().text = start.ToString();
+            start--;
+            yield return new WaitForSeconds(delayForChangingText);
+            if (start == limit)
+            {
+                PanelController._instance.GameOver();
+            }
+        }
+    } 
+
+    public void GameOver()
+    {
+        // The stored score runs one ahead of the matches shown on the board, so one is taken off;
+        // a score of zero is kept as 0.
+        if (GameHandler._instance.score != 0)
+        {
+            int a = GameHandler._instance.score  - 1;
+            mytext.GetComponent<Text>().text = a.ToString();
+        }
+        else
+        {
+            int a = GameHandler._instance.score;
+            mytext.GetComponent<Text>().text = a.ToString();
+        }
+    }
+}
