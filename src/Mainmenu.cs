@@ -64,7 +64,7 @@ public class Mainmenu : MonoBehaviour
 		  
            Debug.Log("sound Vol 0");
            GameObject.Find("sound").GetComponent<SpriteRenderer>().sprite=off;
-           // The sound button's itemNumber is swapped between 5 and 2 so the next press calls the
+           // The sound button's itemNumber is swapped between 5 and 1 so the next press calls the
            // opposite case.
            GameObject.Find("sound").GetComponent < tk2dButton > ().itemNumber=5; 
            break;
@@ -85,7 +85,7 @@ public class Mainmenu : MonoBehaviour
            case 5:GameObject.Find("soundPar").GetComponent<ParticleSystem>().Play();
            yield return new WaitForSeconds(0.5f);
            GameObject.Find("sound").GetComponent<SpriteRenderer>().sprite=on;
-           GameObject.Find("sound").GetComponent < tk2dButton > ().itemNumber = 2; 
+           GameObject.Find("sound").GetComponent < tk2dButton > ().itemNumber = 1; 
            GameObject.Find("mainmenuS").GetComponent<AudioSource>().Play();
            Debug.Log("sound Vol 1");
            // Volume is global through AudioListener and is not saved, so it resets when the app
