@@ -107,8 +107,7 @@ public class EngineTests : Stage
 		Host.Frame();
 		Assert.True(File.Exists(prefsFile));
 
-		Host.Reset(prefsFile);
-		Host.echo = false;
+		Restart();
 		CCAppController.Fhighscore = 0;
 		Open(1, () => {
 			MainCamera();

@@ -17,8 +17,7 @@ public abstract class Stage : IDisposable
 
 	protected Stage()
 	{
-		Host.Reset(prefsFile);
-		Host.echo = false;
+		Restart();
 		CCAppController.volume = true;
 		CCAppController.music = true;
 		CCAppController.IsMusick = true;
@@ -41,6 +40,13 @@ public abstract class Stage : IDisposable
 		WatchVideo.ForMainMenuAdsData = true;
 		FSpriteClick.isClicked = false;
 		AdMob.bannerShown = false;
+	}
+
+	/// <summary>A new start of the game: nothing laid out, PlayerPrefs read back from the file.</summary>
+	protected void Restart()
+	{
+		Host.Reset(prefsFile);
+		Host.echo = false;
 	}
 
 	public void Dispose()
