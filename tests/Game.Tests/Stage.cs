@@ -138,6 +138,15 @@ public abstract class Stage : IDisposable
 		Host.Frame();
 	}
 
+	/// <summary>Runs frames until done holds; fails after seconds of game time.</summary>
+	protected static void RunUntil(Func<bool> done, float seconds = 30)
+	{
+		for (float waited = 0; !done(); waited += Frame) {
+			Assert.True(waited < seconds, "still waiting after " + seconds + " s");
+			Host.Frame();
+		}
+	}
+
 	protected static void AssertNear(float expected, float actual, float within = 0.01f)
 	{
 		Assert.InRange(actual, expected - within, expected + within);
