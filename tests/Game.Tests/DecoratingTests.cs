@@ -22,10 +22,6 @@ public class DecoratingTests : Stage
 		Particles("nextPar");
 		Make("Container");
 		Make("bg");
-		GameObject next = Make("next", null, 5, -4);
-		next.AddComponent<BoxCollider>();
-		next.AddComponent<MoveBtns>().pos = new Vector3(2, -4, 0);
-		next.GetComponent<MoveBtns>().enabled = false;
 
 		GameObject jelly = Host.Prefab(Make("jellyPrefab"));
 		jelly.AddComponent<SpriteRenderer>();
@@ -37,9 +33,7 @@ public class DecoratingTests : Stage
 		play.jellyprefab[10] = jelly.transform;
 		play.ind = Make("ind");
 		play.ind.SetActive(false);
-		tk2dButton button = next.AddComponent<tk2dButton>();
-		button.targetObject = play.gameObject;
-		button.messageName = "next";
+		Slides(Button(Make("next", null, 5, -4), play.gameObject, "next").gameObject, 2, -4);
 
 		GameObject piece = Host.Prefab(Make("heart"));
 		piece.tag = "jelly";

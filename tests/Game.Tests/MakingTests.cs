@@ -10,23 +10,6 @@ public class MakingTests : Stage
 	GameObject[] beads = new GameObject[16];
 	static readonly string[] Colors = { "blue", "green", "red", "yellow" };
 
-	static tk2dButton Button(GameObject go, GameObject target, string message, int item = 0)
-	{
-		go.AddComponent<BoxCollider>();
-		tk2dButton button = go.AddComponent<tk2dButton>();
-		button.targetObject = target;
-		button.messageName = message;
-		button.itemNumber = item;
-		return button;
-	}
-
-	static GameObject Sprite(string name, float x = 0, float y = 0)
-	{
-		GameObject go = Make(name, null, x, y);
-		go.AddComponent<SpriteRenderer>();
-		return go;
-	}
-
 	static GameObject Draggable(string name, float x, float y)
 	{
 		GameObject go = Make(name, null, x, y);
@@ -34,13 +17,6 @@ public class MakingTests : Stage
 		Make("hand", go);
 		Particles("drop", go);
 		return go;
-	}
-
-	static void Slides(GameObject go, float x, float y)
-	{
-		MoveBtns move = go.AddComponent<MoveBtns>();
-		move.pos = new Vector3(x, y, 0);
-		move.enabled = false;
 	}
 
 	void MakingScene()
@@ -93,13 +69,13 @@ public class MakingTests : Stage
 
 		GameObject bowl = Make("bowl", null, 5, -1);
 		Sprite("bowlfr");
-		Button(Sprite("starchIcon", -5, 3), make.gameObject, "putStarch");
+		Button(Sprite("starchIcon", null, -5, 3), make.gameObject, "putStarch");
 		Make("hand11", null, -9, -2);
 		foreach (string name in new[] { "starchpowder", "colorpowder", "water", "glue", "foam", "glitt", "glit2" }) {
 			Sprite(name).transform.localScale = new Vector3(1, 0, 1);
 		}
 		Sprite("glitterinbowl").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
-		GameObject gel = Sprite("tubegell", 0.09f, -0.87f);
+		GameObject gel = Sprite("tubegell", null, 0.09f, -0.87f);
 		gel.GetComponent<SpriteRenderer>().enabled = false;
 		gel.AddComponent<BoxCollider>();
 		gel.AddComponent<ColliderScr>();
@@ -107,7 +83,7 @@ public class MakingTests : Stage
 		mixer.GetComponent<SpriteRenderer>().enabled = false;
 		mixer.AddComponent<Animator>().enabled = false;
 
-		Button(Sprite("colorIcon", 5, 0), make.gameObject, "showcolors");
+		Button(Sprite("colorIcon", null, 5, 0), make.gameObject, "showcolors");
 		GameObject bar = Make("colorBar", null, 0, 8.02f);
 		for (int c = 1; c <= 4; c++) {
 			GameObject swatch = Make("c" + c, bar, -3 + 1.2f * c, -4);
@@ -117,8 +93,8 @@ public class MakingTests : Stage
 
 		Draggable("bottle", 5, 2);
 		Draggable("gluebottle", 6, 2);
-		Button(Sprite("shavingFoam", 6, 0.46f), make.gameObject, "AddFoam").enabled = false;
-		GameObject toothpaste = Sprite("toothpaste", 6, 3);
+		Button(Sprite("shavingFoam", null, 6, 0.46f), make.gameObject, "AddFoam").enabled = false;
+		GameObject toothpaste = Sprite("toothpaste", null, 6, 3);
 		Button(toothpaste, make.gameObject, "pourtoothPaste").enabled = false;
 		GameObject paste = Make("paste", toothpaste);
 		paste.AddComponent<SpriteRenderer>();
@@ -140,7 +116,7 @@ public class MakingTests : Stage
 		path.nodes.Add(new Vector3(1, 3.7f, 0));
 		make.beads = beads;
 		for (int i = 0; i < 16; i++) {
-			beads[i] = Sprite("bead" + i, -6, 1.5f);
+			beads[i] = Sprite("bead" + i, null, -6, 1.5f);
 			MoveBeads moving = beads[i].AddComponent<MoveBeads>();
 			moving.pathname = "beadpath";
 			moving.t = 2;

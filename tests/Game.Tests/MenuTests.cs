@@ -6,25 +6,6 @@ public class MenuTests : Stage
 {
 	Mainmenu menu;
 
-	static tk2dButton Button(string name, GameObject target, string message, int item, float x, float y)
-	{
-		GameObject go = Make(name, null, x, y);
-		go.AddComponent<SpriteRenderer>();
-		go.AddComponent<BoxCollider>();
-		tk2dButton button = go.AddComponent<tk2dButton>();
-		button.targetObject = target;
-		button.messageName = message;
-		button.itemNumber = item;
-		return button;
-	}
-
-	static void Slides(tk2dButton button, float x, float y)
-	{
-		MoveBtns move = button.gameObject.AddComponent<MoveBtns>();
-		move.pos = new Vector3(x, y, 0);
-		move.enabled = false;
-	}
-
 	void HomeScene()
 	{
 		MainCamera();
@@ -39,10 +20,10 @@ public class MenuTests : Stage
 		foreach (string name in new[] { "starPar", "Line_004", "soundPar", "playPar", "ratePar", "addPar" }) {
 			Particles(name);
 		}
-		Button("sound", menu.gameObject, "btnsfunc", 1, 2, 4);
-		Slides(Button("noadd", menu.gameObject, "btnsfunc", 4, -6, -3), -1.5f, -3);
-		Slides(Button("rateus", menu.gameObject, "btnsfunc", 3, 6, -3), 1.5f, -3);
-		Slides(Button("play", menu.gameObject, "btnsfunc", 2, 0, -8), 0, -1);
+		Button(Sprite("sound", null, 2, 4), menu.gameObject, "btnsfunc", 1);
+		Slides(Button(Sprite("noadd", null, -6, -3), menu.gameObject, "btnsfunc", 4).gameObject, -1.5f, -3);
+		Slides(Button(Sprite("rateus", null, 6, -3), menu.gameObject, "btnsfunc", 3).gameObject, 1.5f, -3);
+		Slides(Button(Sprite("play", null, 0, -8), menu.gameObject, "btnsfunc", 2).gameObject, 0, -1);
 	}
 
 	static bool Playing(string name)
@@ -128,7 +109,7 @@ public class MenuTests : Stage
 					Particles(name);
 				}
 				for (int i = 1; i <= 3; i++) {
-					Button("type" + i, selection, "selectType", i, -2 + 2 * (i - 1), 0);
+					Button(Sprite("type" + i, null, -2 + 2 * (i - 1), 0), selection, "selectType", i);
 				}
 			});
 			Host.Run(1f);
@@ -150,7 +131,7 @@ public class MenuTests : Stage
 			Make("Container");
 			Sound("pS");
 			Particles("Hit_03");
-			Button("home", Make("selection").AddComponent<selectionScr>().gameObject, "Home", 0, 0, -4);
+			Button(Sprite("home", null, 0, -4), Make("selection").AddComponent<selectionScr>().gameObject, "Home", 0);
 		});
 		Tap(GameObject.Find("home"));
 		Assert.Equal(1, Application.loadedLevel);

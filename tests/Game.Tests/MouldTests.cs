@@ -16,23 +16,6 @@ public class MouldTests : Stage
 		return sprites;
 	}
 
-	static tk2dButton Button(GameObject go, GameObject target, string message, int item = 0)
-	{
-		go.AddComponent<BoxCollider>();
-		tk2dButton button = go.AddComponent<tk2dButton>();
-		button.targetObject = target;
-		button.messageName = message;
-		button.itemNumber = item;
-		return button;
-	}
-
-	static GameObject Sprite(string name, GameObject parent = null)
-	{
-		GameObject go = Make(name, parent);
-		go.AddComponent<SpriteRenderer>();
-		return go;
-	}
-
 	void MouldScene()
 	{
 		MainCamera();
@@ -79,11 +62,8 @@ public class MouldTests : Stage
 		Sprite("fill1").transform.localScale = new Vector3(1, 0, 1);
 		Sprite("s1").GetComponent<SpriteRenderer>().enabled = false;
 		Sprite("mixer");
-		Make("back", null, -5, 4.5f).AddComponent<MoveBtns>().enabled = false;
-		GameObject next = Make("next", null, 5, -4);
-		Button(next, play.gameObject, "next");
-		next.AddComponent<MoveBtns>().pos = new Vector3(2, -4, 0);
-		next.GetComponent<MoveBtns>().enabled = false;
+		Slides(Make("back", null, -5, 4.5f), -2, 4.5f);
+		Slides(Button(Make("next", null, 5, -4), play.gameObject, "next").gameObject, 2, -4);
 	}
 
 	static GameObject Find(string name)

@@ -87,6 +87,32 @@ public abstract class Stage : IDisposable
 		return go;
 	}
 
+	protected static GameObject Sprite(string name, GameObject parent = null, float x = 0, float y = 0)
+	{
+		GameObject go = Make(name, parent, x, y);
+		go.AddComponent<SpriteRenderer>();
+		return go;
+	}
+
+	/// <summary>A tk2dButton on go that sends message with item to target.</summary>
+	protected static tk2dButton Button(GameObject go, GameObject target, string message, int item = 0)
+	{
+		go.AddComponent<BoxCollider>();
+		tk2dButton button = go.AddComponent<tk2dButton>();
+		button.targetObject = target;
+		button.messageName = message;
+		button.itemNumber = item;
+		return button;
+	}
+
+	/// <summary>A button that MoveBtns slides to (x, y) once a script enables it.</summary>
+	protected static void Slides(GameObject go, float x, float y)
+	{
+		MoveBtns move = go.AddComponent<MoveBtns>();
+		move.pos = new Vector3(x, y, 0);
+		move.enabled = false;
+	}
+
 	/// <summary>An object with an AudioSource, as the sound objects the scripts find by name.</summary>
 	protected static AudioSource Sound(string name)
 	{
