@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Static state shared between scenes; loadSceneName must be set before a win or the load has no
-/// target.
+/// Static state shared between scenes; loadSceneName, the scene a win loads, is set by MiniGame.Start
+/// from its scene.
 /// </summary>
 public class DProjectManager {
 

@@ -10,6 +10,7 @@ public class MiniGame : MonoBehaviour {
 
     public GameObject BucketMiniGame, TapOddMiniGame,JumpingCloudMiniGame,JumpingCloudButtons,BallonsMiniGame,MatchingMiniGame,replayDialogue, miniGameOptions, adsMiniGameOption;
     public int targetScore = 100; 
+    public string loadSceneName;
 
     // Use this for initialization
     void Start ()
@@ -33,6 +34,7 @@ public class MiniGame : MonoBehaviour {
         }
         // Read by CTimer, CRestart and FFinalHighScore as the pass mark.
         DProjectManager.requiredScore = targetScore;
+        DProjectManager.loadSceneName = loadSceneName;
       
     }
 
