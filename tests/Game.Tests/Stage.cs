@@ -113,6 +113,44 @@ public abstract class Stage : IDisposable
 		move.enabled = false;
 	}
 
+	protected static GameObject Inactive(GameObject go)
+	{
+		go.SetActive(false);
+		return go;
+	}
+
+	/// <summary>The scene's MiniGame with its panels, each inactive; a win loads scene 5.</summary>
+	protected static MiniGame Hub(int targetScore)
+	{
+		MiniGame hub = Make("hub").AddComponent<MiniGame>();
+		hub.targetScore = targetScore;
+		hub.loadSceneName = "Decorating";
+		hub.BucketMiniGame = Inactive(Make("bucketGame"));
+		hub.TapOddMiniGame = Inactive(Make("oddGame"));
+		hub.JumpingCloudMiniGame = Inactive(Make("cloudGame"));
+		hub.JumpingCloudButtons = Inactive(Make("cloudButtons"));
+		hub.BallonsMiniGame = Inactive(Make("balloonGame"));
+		hub.MatchingMiniGame = Inactive(Make("pairsGame"));
+		hub.replayDialogue = Inactive(Make("replayDialogue"));
+		hub.miniGameOptions = Make("options");
+		hub.adsMiniGameOption = Inactive(Make("adsOption"));
+		return hub;
+	}
+
+	/// <summary>How many active objects have that name.</summary>
+	protected static int Count(string name)
+	{
+		System.Collections.Generic.List<GameObject> found = new System.Collections.Generic.List<GameObject>();
+		for (GameObject go = GameObject.Find(name); go != null; go = GameObject.Find(name)) {
+			found.Add(go);
+			go.name = "counted";
+		}
+		foreach (GameObject go in found) {
+			go.name = name;
+		}
+		return found.Count;
+	}
+
 	/// <summary>An object with an AudioSource, as the sound objects the scripts find by name.</summary>
 	protected static AudioSource Sound(string name)
 	{
