@@ -67,6 +67,6 @@ public class PanelController : MonoBehaviour {
 
     public void MainMenu()
     {
-        SceneManager.LoadScene(string.Empty);
+        SceneManager.LoadScene(1);
     }
 }
