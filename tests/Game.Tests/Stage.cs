@@ -49,7 +49,7 @@ public abstract class Stage : IDisposable
 		Host.echo = false;
 	}
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		File.Delete(prefsFile);
 	}
