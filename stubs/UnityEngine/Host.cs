@@ -56,7 +56,7 @@ namespace UnityEngine
 
 		static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static readonly HashSet<string> touching = new HashSet<string>();
+		static readonly HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
 		static int loadedScene = -1;
 		static int sceneToLoad = -1;
 		static GameObject mouseTarget;
@@ -77,10 +77,9 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		internal static string prefsPath;
 
-		public static float gameTime { get { return (float)time; } }
-		public static int sceneIndex { get { return loadedScene; } }
+		internal static int sceneIndex { get { return loadedScene; } }
 
-		public static string sceneName
+		internal static string sceneName
 		{
 			get { return loadedScene < 0 ? string.Empty : scenes[loadedScene].Key; }
 		}
@@ -112,9 +111,7 @@ namespace UnityEngine
 			mouseTarget = null;
 			pointerDown = false;
 			pointerPosition = new Vector2();
-			Input.Latch(false, pointerPosition);
-			Input.Latch(false, pointerPosition);
-			Input.keys.Clear();
+			Input.Clear();
 			acceleration = Vector3.zero;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Time.timeScale = 1;
@@ -483,15 +480,15 @@ namespace UnityEngine
 			foreach (GameObject root in roots.ToArray()) {
 				CollectBodies(root, flat, solid);
 			}
-			HashSet<string> now = new HashSet<string>();
+			HashSet<(Component, Component)> now = new HashSet<(Component, Component)>();
 			for (int i = 0; i < flat.Count; i++) {
 				for (int j = i + 1; j < flat.Count; j++) {
-					Touch(flat[i], flat[j], flat[i].Overlaps(flat[j]), "OnTriggerEnter2D", now);
+					Meet(flat[i], flat[j], flat[i].Overlaps(flat[j]), "OnTriggerEnter2D", now);
 				}
 			}
 			for (int i = 0; i < solid.Count; i++) {
 				for (int j = i + 1; j < solid.Count; j++) {
-					Touch(solid[i], solid[j], solid[i].Overlaps(solid[j]), "OnTriggerEnter", now);
+					Meet(solid[i], solid[j], solid[i].Overlaps(solid[j]), "OnTriggerEnter", now);
 				}
 			}
 			touching.Clear();
@@ -522,14 +519,13 @@ namespace UnityEngine
 			}
 		}
 
-		static void Touch(Component a, Component b, bool overlapping, string message, HashSet<string> now)
+		static void Meet(Component a, Component b, bool overlapping, string message, HashSet<(Component, Component)> now)
 		{
 			if (!overlapping || a.gameObject == b.gameObject) {
 				return;
 			}
-			string key = a.GetHashCode() + ":" + b.GetHashCode();
-			now.Add(key);
-			if (!touching.Contains(key)) {
+			now.Add((a, b));
+			if (!touching.Contains((a, b))) {
 				SendToScripts(a.gameObject, message, b);
 				SendToScripts(b.gameObject, message, a);
 			}

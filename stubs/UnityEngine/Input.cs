@@ -24,6 +24,13 @@ namespace UnityEngine
 		static Vector2 lastPosition;
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
+		internal static void Clear()
+		{
+			down = wasDown = false;
+			position = lastPosition = new Vector2();
+			keys.Clear();
+		}
+
 		/// <summary>Takes the host's pointer for the frame that begins.</summary>
 		internal static void Latch(bool pointerDown, Vector2 pointerPosition)
 		{

@@ -194,7 +194,10 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Calls the method by name after time seconds of game time.</summary>
+		/// <summary>
+		/// Calls the method by name after time seconds of game time; as in the engine, it is called
+		/// even when the object has gone inactive meanwhile, but not once it is destroyed.
+		/// </summary>
 		public void Invoke(string methodName, float time)
 		{
 			Host.invokes.Add(new Host.Invocation(this, methodName, Host.time + time));

@@ -36,7 +36,7 @@ namespace UnityEngine
 
 		public bool isDone { get { return download.IsCompleted; } }
 
-		public byte[] bytes { get { return download.Result; } }
+		byte[] bytes { get { return download.Result; } }
 
 		/// <summary>Empty when the download worked.</summary>
 		public string error
