@@ -55,7 +55,7 @@ namespace UnityEngine
 		internal static int frameCount;
 
 		static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static readonly HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
 		static int loadedScene = -1;
 		static int sceneToLoad = -1;
@@ -614,7 +614,7 @@ namespace UnityEngine
 		/// </summary>
 		internal static MethodInfo FindMethod(Type type, string methodName, int parameters)
 		{
-			string key = type.FullName + "." + methodName + "/" + parameters;
+			(Type, string, int) key = (type, methodName, parameters);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) {
 				return found;
