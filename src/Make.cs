@@ -40,7 +40,7 @@ public class Make : MonoBehaviour
 		GameManager.Instance.flag1 = false;
 		GameManager.Instance.flag2 = false;
 		GameManager.Instance.ctr = 0;
-		fg = true;
+		GameManager.Instance.fg = true;
 		iTween.MoveTo(GameObject.Find("bowl"), iTween.Hash("x", 0.04f, "time", 2f, "islocal",true, "easetype", iTween.EaseType.linear));
 		// A "type" of 1 or 2 begins with the starch step. Any other value skips straight to
 		// choosing a colour.

@@ -39,9 +39,9 @@ public class tiltScr : MonoBehaviour
 
             float  tiltvalue = GetTiltValue();
             Vector3 temp = transform.eulerAngles;
-            // eulerAngles.z is reported in the 0 to 360 range, so this condition holds only when z
-            // is exactly 0.
-            if (transform.eulerAngles.z <= 0 && transform.eulerAngles.z >= -107)
+            // eulerAngles.z is reported from 0 to 360; the limits are signed, so a z above 180 is z - 360.
+            float z = temp.z > 180 ? temp.z - 360 : temp.z;
+            if (z <= 0 && z >= -107)
 
                 transform.eulerAngles = new Vector3(temp.x, temp.y, temp.z + tiltvalue/ ROTATE_AMOUNT);
 

@@ -6,26 +6,31 @@ using Xunit;
 public class SmallPartsTests : Stage
 {
 	[Fact]
-	public void TiltTurnsObjectOnlyWhileFlagIsOn()
+	public void TiltTurnsObjectOnceMakingStartsDownToItsLimit()
 	{
 		Transform board = null;
-		Open(4, () => {
+		Open(3, () => {
 			MainCamera();
+			SoundHelpers();
+			Make("bowl");
+			Make("colorIcon");
+			Make("make").AddComponent<Make>();
 			board = Make("board").transform;
 			board.gameObject.AddComponent<tiltScr>();
 		});
-		GameManager.Instance.fg = false;
-		Host.acceleration = new Vector3(-0.125f, 0, 0);
-		Host.Frame();
-		Assert.Equal(0, board.eulerAngles.z);
-		GameManager.Instance.fg = true;
-		Host.Frame();
-		AssertNear(0.5f / 3, board.eulerAngles.z, 0.001f);
-
-		board.eulerAngles = Vector3.zero;
 		Host.acceleration = new Vector3(0.04f, 0, 0);
-		Host.Frame();
+		Host.Run(0.5f);
 		Assert.Equal(0, board.eulerAngles.z);
+
+		Host.acceleration = new Vector3(0.26f, 0, 0);
+		for (int i = 0; i < 100; i++) {
+			Host.Frame();
+		}
+		AssertNear(360 - 100 * 1.4f / 3, board.eulerAngles.z, 0.05f);
+		for (int i = 0; i < 300; i++) {
+			Host.Frame();
+		}
+		Assert.InRange(board.eulerAngles.z, 252.5f, 253f);
 	}
 
 	[Fact]

@@ -40,6 +40,7 @@ public abstract class Stage : IDisposable
 		WatchVideo.ForMainMenuAdsData = true;
 		FSpriteClick.isClicked = false;
 		AdMob.bannerShown = false;
+		GameManager.Instance.fg = false;
 	}
 
 	/// <summary>A new start of the game: nothing laid out, PlayerPrefs read back from the file.</summary>
