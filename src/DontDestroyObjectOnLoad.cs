@@ -8,7 +8,8 @@ public class DontDestroyObjectOnLoad : MonoBehaviour {
 
 	void Awake() {
         // Only one instance is kept per setting of the flag, because the flag is cleared here.
-        // Destroy is deferred to the end of the frame, so the lines below still run.
+        // Destroy is deferred to the end of the frame, so a dropped copy returns at once and the
+        // statics keep the kept object's children.
         if (WatchVideo.ForMainMenuAdsData)
         {
             WatchVideo.ForMainMenuAdsData = false;
@@ -16,6 +17,7 @@ public class DontDestroyObjectOnLoad : MonoBehaviour {
         else
         {
             Destroy(gameObject); 
+            return;
         }
         if(BannerBase) {
             bannerbase = BannerBase;

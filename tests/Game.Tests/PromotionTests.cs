@@ -267,6 +267,27 @@ public class PromotionTests : Stage
 	}
 
 	[Fact]
+	public void DroppedAdsCopyLeavesKeptBannerBaseAndTopGames()
+	{
+		Scenes(1, () => {
+			MainCamera();
+			DontDestroyObjectOnLoad keep = Make("ads").AddComponent<DontDestroyObjectOnLoad>();
+			keep.TopGames = Make("topGames", keep.gameObject);
+			keep.BannerBase = Make("bannerBase", keep.gameObject);
+		});
+		Host.Start(1);
+		foreach (int scene in new[] { 2, 1 }) {
+			UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+			Host.Frame();
+			Host.Frame();
+		}
+		DontDestroyObjectOnLoad.DestroyBannerBase();
+		DontDestroyObjectOnLoad.DestroyTopGames();
+		Assert.Null(GameObject.Find("bannerBase"));
+		Assert.Null(GameObject.Find("topGames"));
+	}
+
+	[Fact]
 	public void MusicStartsOnceLivesThroughLoadsAndAudioLetsItStartAgain()
 	{
 		Host.AddScene("Splash", () => MainCamera());
