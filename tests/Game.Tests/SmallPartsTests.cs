@@ -23,13 +23,9 @@ public class SmallPartsTests : Stage
 		Assert.Equal(0, board.eulerAngles.z);
 
 		Host.acceleration = new Vector3(0.26f, 0, 0);
-		for (int i = 0; i < 100; i++) {
-			Host.Frame();
-		}
+		Host.Run(100 * Frame);
 		AssertNear(360 - 100 * 1.4f / 3, board.eulerAngles.z, 0.05f);
-		for (int i = 0; i < 300; i++) {
-			Host.Frame();
-		}
+		Host.Run(300 * Frame);
 		Assert.InRange(board.eulerAngles.z, 252.5f, 253f);
 	}
 
