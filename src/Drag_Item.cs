@@ -101,7 +101,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler {
 						}
 					}
 				} else if (up) {
-					if (currentSwip.y < Screen.height / 4) {
+					if (currentSwip.y > Screen.height / 4) {
 						currentSwip.Normalize ();
 						if (currentSwip.y > 0 && currentSwip.x > -0.5f && currentSwip.x < 0.5f) {
 							Debug.Log ("up swipe");
@@ -115,7 +115,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler {
 						}
 					}
 				} else if (left) {
-					if (currentSwip.y < Screen.width / 4) {
+					if (currentSwip.x < Screen.width / 4 * -1) {
 						currentSwip.Normalize ();
 						if (currentSwip.x < 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f) {
 							Debug.Log ("left swipe");
@@ -131,15 +131,16 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler {
 					}
 				} else if (right) {
 					Debug.Log ("1");
-					if (currentSwip.y > Screen.width / 4 * -1) {
+					if (currentSwip.x > Screen.width / 4) {
 						Debug.Log ("2");
 						currentSwip.Normalize ();
-						if (currentSwip.x > 0.0f && currentSwip.y > -1f && currentSwip.y < 1f) {
+						if (currentSwip.x > 0.0f && currentSwip.y > -0.5f && currentSwip.y < 0.5f) {
 							Debug.Log ("right swipe");
 							if (inst == false) {
 								inst = true;
 								objGen = false;
 								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity)as GameObject;
+								move.transform.localScale = scl;
 							}
 						}
 					}

@@ -120,6 +120,29 @@ public class DecoratingTests : Stage
 	}
 
 	[Fact]
+	public void SwipeUpLeftOrRightMakesAScaledPieceOnlyPastAQuarterOfTheScreen()
+	{
+		OpenDecorating();
+		item.down = false;
+		foreach (Vector2 way in new[] { new Vector2(0, 1), new Vector2(-1, 0), new Vector2(1, 0) }) {
+			item.up = way.y > 0;
+			item.left = way.x < 0;
+			item.right = way.x > 0;
+			Host.Press(new Vector2(360, 600));
+			Host.Frame();
+			item.OnPointerDown(new PointerEventData(null));
+			Host.Move(new Vector2(360 + way.x * 50, 600 + way.y * 50));
+			Host.Frame();
+			Assert.Null(GameObject.Find("heart(Clone)"));
+			Host.Move(new Vector2(360 + way.x * 200, 600 + way.y * 350));
+			Host.Frame();
+			Assert.Equal(item.scl, GameObject.Find("heart(Clone)").transform.localScale);
+			Host.Release();
+			Host.Frame();
+		}
+	}
+
+	[Fact]
 	public void DoubleTapSplitsIntoThreeThatJumpApartAndVanish()
 	{
 		OpenDecorating();
