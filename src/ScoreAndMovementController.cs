@@ -25,8 +25,8 @@ public class ScoreAndMovementController : MonoBehaviour {
 			GetComponent<Rigidbody2D> ().velocity = transform.up * 3f*speed*-1f;
 		}
 
-		// Only a touch that begins on this collider counts as a pop.
-		if(Utility.getTouched_Phase2D(0) == TouchPhase.Began && Utility.isClicked_2D(GetComponent<BoxCollider2D>())) 
+		// Only a touch that begins on this collider counts as a pop, and only while it still rises.
+		if(b_stop && Utility.getTouched_Phase2D(0) == TouchPhase.Began && Utility.isClicked_2D(GetComponent<BoxCollider2D>())) 
 		{
 			b_stop = false;
 			GetComponent<AudioSource>().Play();

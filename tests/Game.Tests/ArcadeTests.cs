@@ -204,8 +204,10 @@ public class ArcadeTests : Stage
 		Assert.False(first.GetComponent<SpriteRenderer>().enabled);
 		Assert.True(first.GetComponent<Rigidbody2D>().velocity.y < 0);
 		Assert.Equal(2, Timer.scoreCal);
+		Tap(first.position);
+		Assert.Equal(2, Timer.scoreCal);
 		Assert.Equal(30, PlayerPrefs.GetInt("BallonsHighScore"));
-		Host.Run(2f);
+		Host.Run(2f - 2 * Frame);
 		Assert.True(first == null);
 		Host.Run(2.8f);
 		Assert.False(second == null);
