@@ -29,10 +29,7 @@ public class CRestart : MonoBehaviour
         // Ignored while the back screen or a full-screen ad is up.
         if (!CCAppController.backScreen && !CCAppController.chartBoostShow && Utility.isClicked_2Dlayer(GetComponent<Collider2D>(), layer))
         {
-            if (CCAppController.volume)
-            {
-                CCAppController.gameOver = false;
-            }
+            CCAppController.gameOver = false;
 
             Application.LoadLevel(2);
         }

@@ -20,9 +20,7 @@ public class FRestart : MonoBehaviour {
 	void Update() {
 		if(!CCAppController.backScreen && !CCAppController.chartBoostShow) {
 			if(Utility.isClicked_2D (GetComponent<Collider2D> ())) {
-                if (CCAppController.volume) {
-                    CCAppController.gameOver = false;
-                }
+                CCAppController.gameOver = false;
 	
 				Application.LoadLevel (2);
 			}

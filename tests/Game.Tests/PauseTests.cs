@@ -81,6 +81,7 @@ public class PauseTests : Stage
 	public void ReplayButtonsLoadSelection()
 	{
 		CCAppController.Cscore = 120;
+		CCAppController.volume = false;
 		DProjectManager.requiredScore = 100;
 		Open(4, () => {
 			MainCamera();
@@ -90,6 +91,7 @@ public class PauseTests : Stage
 		});
 		Tap(GameObject.Find("replay"));
 		Assert.Equal(2, Application.loadedLevel);
+		Assert.False(CCAppController.gameOver);
 		Assert.Equal(120, PlayerPrefs.GetInt("CHighScore"));
 
 		Restart();
@@ -99,6 +101,7 @@ public class PauseTests : Stage
 		});
 		Tap(GameObject.Find("again"));
 		Assert.Equal(2, Application.loadedLevel);
+		Assert.False(CCAppController.gameOver);
 	}
 
 	[Fact]
