@@ -71,10 +71,9 @@ public class GameHandler : MonoBehaviour
             {
                 currentobject = mySystem.currentSelectedGameObject;
                 currentobject.transform.GetChild(0).gameObject.SetActive(false);
-                // The text is written before the increment, so the shown number trails the real
-                // score by one; TextController subtracts one for the same reason.
-                scoreText.GetComponent<Text>().text = score.ToString();
+                // The text is written after the increment, so it shows the pairs matched so far.
                 score++;
+                scoreText.GetComponent<Text>().text = score.ToString();
                 AudioSource myAudioAchievement = gameObject.AddComponent<AudioSource>();
                 myAudioAchievement.PlayOneShot(Resources.Load("acheivement") as AudioClip);
                 // Completion is checked against 11 after the increment, so the round ends on the

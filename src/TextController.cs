@@ -47,11 +47,10 @@ public class TextController : MonoBehaviour {
 
     public void GameOver()
     {
-        // The stored score runs one ahead of the matches shown on the board, so one is taken off;
-        // a score of zero is kept as 0.
+        // The stored score is the number of pairs matched, as the board shows it.
         if (GameHandler._instance.score != 0)
         {
-            int a = GameHandler._instance.score  - 1;
+            int a = GameHandler._instance.score;
             mytext.GetComponent<Text>().text = a.ToString();
         }
         else

@@ -300,13 +300,13 @@ public class ArcadeTests : Stage
 			Match(pair);
 		}
 		Assert.Equal(11, board.score);
-		Assert.Equal("10", board.scoreText.text);
+		Assert.Equal("11", board.scoreText.text);
 		RunUntil(() => panels.gameComplete.activeSelf, 1);
 		RunUntil(() => Application.loadedLevel == 5, 1);
 	}
 
 	[Fact]
-	public void PairsCountdownEndsGameShowingScoreLessOneAndReplays()
+	public void PairsCountdownEndsGameShowingScoreAndReplays()
 	{
 		Open(4, () => Pairs(3));
 		Host.Frame();
@@ -318,7 +318,7 @@ public class ArcadeTests : Stage
 		Match(1);
 		Assert.Equal("1", clock.text);
 		RunUntil(() => panels.gameOver.activeSelf, 1);
-		Assert.Equal("1", GameObject.Find("final").GetComponent<Text>().text);
+		Assert.Equal("2", GameObject.Find("final").GetComponent<Text>().text);
 		PanelController ended = panels;
 		Host.Run(0.5f);
 		Assert.NotSame(ended, PanelController._instance);
