@@ -57,9 +57,8 @@ public class GameHandler : MonoBehaviour
             lastSelectedObject.transform.GetChild(0).gameObject.SetActive(false);
         }
         Debug.Log("Select & Checking Match..");
-        // A new AudioSource is added on every call and never removed, so sources pile up on this
-        // object over a round.
-        AudioSource myAudio = gameObject.AddComponent<AudioSource>();
+        // One AudioSource on this object plays every card sound; it is added on the first press.
+        AudioSource myAudio = GetComponent<AudioSource>() ? GetComponent<AudioSource>() : gameObject.AddComponent<AudioSource>();
         myAudio.PlayOneShot(Resources.Load("click") as AudioClip);
         // Pressing the already stored card again only replays the click sound and decides nothing.
         if (mySystem.currentSelectedGameObject != lastSelectedObject)
@@ -74,7 +73,7 @@ public class GameHandler : MonoBehaviour
                 // The text is written after the increment, so it shows the pairs matched so far.
                 score++;
                 scoreText.GetComponent<Text>().text = score.ToString();
-                AudioSource myAudioAchievement = gameObject.AddComponent<AudioSource>();
+                AudioSource myAudioAchievement = myAudio;
                 myAudioAchievement.PlayOneShot(Resources.Load("acheivement") as AudioClip);
                 // Completion is checked against 11 after the increment, so the round ends on the
                 // eleventh match.
@@ -83,7 +82,7 @@ public class GameHandler : MonoBehaviour
                     StartCoroutine(Waiting(3));
                 }
 
-                AudioSource myAudio_1 = gameObject.AddComponent<AudioSource>();
+                AudioSource myAudio_1 = myAudio;
                 myAudio_1.PlayOneShot(Resources.Load("matched") as AudioClip);
                 Debug.Log("Image Match !");
                 UpdateBoardAfterSuccess();
@@ -93,7 +92,7 @@ public class GameHandler : MonoBehaviour
                 currentobject = mySystem.currentSelectedGameObject;
                 currentobject.transform.GetChild(0).gameObject.SetActive(false);
                 
-                AudioSource myAudio1 = gameObject.AddComponent<AudioSource>();
+                AudioSource myAudio1 = myAudio;
                 myAudio1.PlayOneShot(Resources.Load("wrongtap") as AudioClip);
                 // ResetBuffers runs after 1.2 s, later than the 1 s flip-back in Waiting(2), so
                 // both cards are still held when they are covered again.
@@ -180,9 +179,9 @@ public class GameHandler : MonoBehaviour
         
         for (int i = a.Length - 1; i > 0; i--)
         {
-            // The upper bound of Range(int,int) is exclusive, so r is below i and a card never
-            // keeps its own slot in a swap step.
-            int r = UnityEngine.Random.Range(0, i);
+            // The upper bound of Range(int,int) is exclusive, so r runs from 0 to i and a card may
+            // keep its own slot, as a uniform shuffle needs.
+            int r = UnityEngine.Random.Range(0, i + 1);
             GameObject tmp = a[i];
             a[i] = a[r];
             a[r] = tmp;
