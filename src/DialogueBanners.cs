@@ -79,6 +79,7 @@ public class DialogueBanners : MonoBehaviour {
 	        WWW www = new WWW(url);
 	        yield return www;
 	        www.LoadImageIntoTexture(texture);
+	        www.Dispose();
             // The sprite covers the whole texture with its pivot at the centre.
             Sprite image = Sprite.Create(texture,new Rect(0,0,texture.width,texture.height),new Vector2(0.5f,0.5f));
 	        myBanner.overrideSprite = image;

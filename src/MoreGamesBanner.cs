@@ -217,10 +217,17 @@ public class MoreGamesBanner : MonoBehaviour
             yield return www;
 
             www.LoadImageIntoTexture(texture);
+            www.Dispose();
 
             Sprite image = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height),
                 new Vector2(0.5f, 0.5f));
 
+            // The banner this one replaces was made here too, so it is freed with its texture.
+            if (img.overrideSprite != img.sprite)
+            {
+                Destroy(img.overrideSprite.texture);
+                Destroy(img.overrideSprite);
+            }
             img.overrideSprite = image;
 
         }

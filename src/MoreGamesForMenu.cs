@@ -109,10 +109,17 @@ public class MoreGamesForMenu : MonoBehaviour {
             yield return www;
 
             www.LoadImageIntoTexture(texture);
+            www.Dispose();
 
             Sprite image = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height),
                 new Vector2(0.5f, 0.5f));
 
+            // The icon this one replaces was made here too, so it is freed with its texture.
+            if (render.overrideSprite != render.sprite)
+            {
+                Destroy(render.overrideSprite.texture);
+                Destroy(render.overrideSprite);
+            }
             render.overrideSprite = image;
         }
 

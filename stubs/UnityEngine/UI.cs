@@ -8,7 +8,14 @@ namespace UnityEngine.UI
 	public class Image : Behaviour
 	{
 		public Sprite sprite;
-		public Sprite overrideSprite;
+		Sprite shownOverride;
+
+		/// <summary>The sprite set here, or else the image's own sprite, as the engine reads it.</summary>
+		public Sprite overrideSprite
+		{
+			get { return shownOverride != null ? shownOverride : sprite; }
+			set { shownOverride = value; }
+		}
 		public float fillAmount = 1;
 		public bool raycastTarget = true;
 	}

@@ -7,11 +7,11 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
 
-		readonly Task<byte[]> download;
+		Task<byte[]> download;
 		string failure;
 
 		public WWW(string url)
@@ -49,6 +49,12 @@ namespace UnityEngine
 		public void LoadImageIntoTexture(Texture2D texture)
 		{
 			texture.LoadImage(bytes);
+		}
+
+		/// <summary>Lets go of the download; the request can't be read afterwards.</summary>
+		public void Dispose()
+		{
+			download = null;
 		}
 	}
 }

@@ -135,6 +135,7 @@ public class PromotionTests : Stage
 		Image icon = moreGames.GetComponent<Image>();
 		Await(() => Width(bottom) == 321 && Width(box) == 301 && Width(icon) == 101);
 		Assert.Equal(50, bottom.overrideSprite.texture.height);
+		Sprite shown = bottom.overrideSprite, shownIcon = icon.overrideSprite;
 		promotion.GetComponent<MoreGamesBanner>().Clicked();
 		Assert.Equal("OpenURL store://banner1", Host.log[Host.log.Count - 1]);
 
@@ -143,6 +144,7 @@ public class PromotionTests : Stage
 		promotion.GetComponent<MoreGamesBanner>().Clicked();
 		Assert.Equal("OpenURL store://banner2", Host.log[Host.log.Count - 1]);
 		Await(() => Width(icon) == 102);
+		Assert.True(shown == null && shown.texture == null && shownIcon == null && shownIcon.texture == null);
 
 		AdsIds.appId = "store://banner1";
 		Host.Run(10f);
