@@ -96,9 +96,8 @@ public class MiniGame : MonoBehaviour {
 
     public void WatchVideoCaller()
     {
-        // GameObject.Find only returns active objects, so if the caller object is inactive Find
-        // yields null and this check throws.
-        if (GameObject.Find("RewardedVideoCaller").activeInHierarchy)
+        // GameObject.Find only returns active objects, so an inactive or missing caller shows nothing.
+        if (GameObject.Find("RewardedVideoCaller") != null)
         {
             GameObject.Find("RewardedVideoCaller").GetComponent<WatchVideo>().SendMessage("ShowRewardedAd");
         }

@@ -37,6 +37,8 @@ public class Timer : MonoBehaviour {
 			time=0;
 			gameOver=false;		
 			GameOver();		
+			// The win ends this frame, so the time check below doesn't call GameOver again.
+			return;
 		}
 		// gameOver is true while the clock runs, despite its name.
 		if(gameOver)
