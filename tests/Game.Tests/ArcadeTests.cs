@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 11 (jumping cloud), job 12 (balloons) and job 13 (matching pairs).</summary>
+/// <summary>Jumping cloud, balloons and matching pairs.</summary>
 public class ArcadeTests : Stage
 {
 	static readonly float[] Platforms = { -2.14f, -0.41f, 1.36f };

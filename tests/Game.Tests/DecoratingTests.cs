@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 7: the decorating scene: the stored jelly, swiped pieces, splits, jelly drag, toggles.</summary>
+/// <summary>The decorating scene: the stored jelly, swiped pieces, splits, jelly drag, toggles.</summary>
 public class DecoratingTests : Stage
 {
 	Drag_Item item;

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 1, and the engine rules the jobs rest on, through the game's own scripts.</summary>
+/// <summary>The splash, and the engine rules the game rests on, through the game's own scripts.</summary>
 public class EngineTests : Stage
 {
 	static void SplashScene()

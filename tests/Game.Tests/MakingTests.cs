@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 5: the making scene for each type, on taps and drags as the player gives them.</summary>
+/// <summary>The making scene for each type, on taps and drags as the player gives them.</summary>
 public class MakingTests : Stage
 {
 	Make make;

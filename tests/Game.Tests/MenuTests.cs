@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 2 (home menu) and job 4 (type selection), driven by taps on their buttons.</summary>
+/// <summary>The home menu and type selection, driven by taps on their buttons.</summary>
 public class MenuTests : Stage
 {
 	Mainmenu menu;

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8 (the mini-game hub), job 9 (pop-up bucket) and job 10 (tap the odd one).</summary>
+/// <summary>The mini-game hub, the pop-up bucket and tap the odd one.</summary>
 public class MiniGameTests : Stage
 {
 	readonly List<GameObject> pops = new List<GameObject>();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 6: the mould scene, from the shape choice to the machine and the next button.</summary>
+/// <summary>The mould scene, from the shape choice to the machine and the next button.</summary>
 public class MouldTests : Stage
 {
 	PlayScr play;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 14: Escape pauses or goes home; resume, back, replay and start buttons.</summary>
+/// <summary>Escape pauses or goes home; resume, back, replay and start buttons.</summary>
 public class PauseTests : Stage
 {
 	GameObject panel;

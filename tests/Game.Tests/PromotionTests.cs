@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 3 (music) and job 15 (promotions and ads), against a server on loopback.</summary>
+/// <summary>Music, and promotions and ads against a server on loopback.</summary>
 public class PromotionTests : Stage
 {
 	readonly HttpListener listener = new HttpListener();

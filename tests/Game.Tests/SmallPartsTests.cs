@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityStandardAssets.Effects;
 using Xunit;
 
-/// <summary>Job 16: tilt, particle multiplier, timed hiding and screen conversions.</summary>
+/// <summary>Tilt, particle multiplier, timed hiding and screen conversions.</summary>
 public class SmallPartsTests : Stage
 {
 	[Fact]
