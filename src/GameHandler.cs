@@ -73,8 +73,7 @@ public class GameHandler : MonoBehaviour
                 // The text is written after the increment, so it shows the pairs matched so far.
                 score++;
                 scoreText.GetComponent<Text>().text = score.ToString();
-                AudioSource myAudioAchievement = myAudio;
-                myAudioAchievement.PlayOneShot(Resources.Load("acheivement") as AudioClip);
+                myAudio.PlayOneShot(Resources.Load("acheivement") as AudioClip);
                 // Completion is checked against 11 after the increment, so the round ends on the
                 // eleventh match.
                 if (score >= 11)
@@ -82,8 +81,7 @@ public class GameHandler : MonoBehaviour
                     StartCoroutine(Waiting(3));
                 }
 
-                AudioSource myAudio_1 = myAudio;
-                myAudio_1.PlayOneShot(Resources.Load("matched") as AudioClip);
+                myAudio.PlayOneShot(Resources.Load("matched") as AudioClip);
                 Debug.Log("Image Match !");
                 UpdateBoardAfterSuccess();
             }
@@ -92,8 +90,7 @@ public class GameHandler : MonoBehaviour
                 currentobject = mySystem.currentSelectedGameObject;
                 currentobject.transform.GetChild(0).gameObject.SetActive(false);
                 
-                AudioSource myAudio1 = myAudio;
-                myAudio1.PlayOneShot(Resources.Load("wrongtap") as AudioClip);
+                myAudio.PlayOneShot(Resources.Load("wrongtap") as AudioClip);
                 // ResetBuffers runs after 1.2 s, later than the 1 s flip-back in Waiting(2), so
                 // both cards are still held when they are covered again.
                 Invoke("ResetBuffers", 1.2f);

@@ -48,15 +48,6 @@ public class TextController : MonoBehaviour {
     public void GameOver()
     {
         // The stored score is the number of pairs matched, as the board shows it.
-        if (GameHandler._instance.score != 0)
-        {
-            int a = GameHandler._instance.score;
-            mytext.GetComponent<Text>().text = a.ToString();
-        }
-        else
-        {
-            int a = GameHandler._instance.score;
-            mytext.GetComponent<Text>().text = a.ToString();
-        }
+        mytext.GetComponent<Text>().text = GameHandler._instance.score.ToString();
     }
 }
