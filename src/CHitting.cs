@@ -74,7 +74,7 @@ public class CHitting : MonoBehaviour {
                 // isReplay makes MiniGame open the replay dialogue after the reload.
                 DProjectManager.isReplay = true;
                 CCAppController.Cbombing = true;
-                objectinstantiate = (GameObject)Instantiate(bomb, transform.position, transform.rotation);
+                objectinstantiate = Instantiate(bomb, transform.position, transform.rotation);
 
                 gameObject.GetComponentInParent<CGeneratingObjects>().alreadyGenerate = false;
                 GetComponent<Renderer>().enabled = false;

@@ -67,7 +67,7 @@ public class DoubleClick : MonoBehaviour
 
                 // The copy clones this object at its current state, so splitTime must be set on it
                 // afterwards.
-                GameObject go = Instantiate(gameObject) as GameObject;
+                GameObject go = Instantiate(gameObject);
                 go.transform.DOJump(endPosition, 1f, 1, 1f);
 
                 DoubleClick dbc = go.GetComponent<DoubleClick>();

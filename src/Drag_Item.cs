@@ -94,7 +94,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler {
 							if (inst == false) {
 								inst = true;
 								objGen = false;
-								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity)as GameObject;
+								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity);
 								move.transform.localScale = scl;
 
 							}
@@ -108,7 +108,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler {
 							if (inst == false) {
 								inst = true;
 								objGen = false;
-								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity)as GameObject;
+								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity);
 								move.transform.localScale = scl;
 
 							}
@@ -123,7 +123,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler {
 								inst = true;
 								objGen = false;
                                 objDrag = true;
-								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity)as GameObject;
+								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity);
 								move.transform.localScale = scl;
 
 							}
@@ -139,7 +139,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler {
 							if (inst == false) {
 								inst = true;
 								objGen = false;
-								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity)as GameObject;
+								move = Instantiate (preFabInst, Input.mousePosition, Quaternion.identity);
 								move.transform.localScale = scl;
 							}
 						}

@@ -85,9 +85,9 @@ public class FSpawner : MonoBehaviour {
 				// A z of 10 places sprites ten units in front of the camera.
 				position = Camera.main.ScreenToWorldPoint( new Vector3(startXPos, startYPos, 10) );
 				if(num==karma){
-					spritez[karma] = (GameObject) Instantiate (character[1], position, Quaternion.identity);
+					spritez[karma] = Instantiate (character[1], position, Quaternion.identity);
 				} else {
-					spritez[karma] = (GameObject) Instantiate (character[0], position, Quaternion.identity);
+					spritez[karma] = Instantiate (character[0], position, Quaternion.identity);
 				}
 				
 				startXPos += spriteWidth * 2;

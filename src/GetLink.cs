@@ -55,9 +55,9 @@ public class GetLink : MonoBehaviour {
 
                 // The indexer throws KeyNotFoundException when a key is absent, which ends the
                 // coroutine and leaves the later keys unwritten.
-                PlayerPrefs.SetString("SwapBanners", ratingDictionary["SwapBanners"].ToString());
-                PlayerPrefs.SetString("CanshowPromotionIcons", ratingDictionary["CanshowPromotionIcons"].ToString());
-                PlayerPrefs.SetString("CanShowPromotionBanner", ratingDictionary["CanShowPromotionBanner"].ToString());
+                PlayerPrefs.SetString("SwapBanners", ratingDictionary["SwapBanners"]);
+                PlayerPrefs.SetString("CanshowPromotionIcons", ratingDictionary["CanshowPromotionIcons"]);
+                PlayerPrefs.SetString("CanShowPromotionBanner", ratingDictionary["CanShowPromotionBanner"]);
 
                 switch (ResolutionTypeName)
                 {
@@ -90,7 +90,7 @@ public class GetLink : MonoBehaviour {
             // Numbers run from 1 to count inclusive.
             for (int i = 1; i <= count; i++)
             {
-                PlayerPrefs.SetString(before + i + after, ratingDictionary[before + i + after].ToString());
+                PlayerPrefs.SetString(before + i + after, ratingDictionary[before + i + after]);
             }
         }
 	}

@@ -32,7 +32,7 @@ public class InstatiatingBallons : MonoBehaviour {
 			intial_Position = new Vector3 (UnityEngine.Random.Range (-4f, 4f), -7f, 0f);
 			// Tilt is a whole degree in [-30, 29]; spawned below the view at y -7 with x in [-4,
 			// 4].
-			GameObject myobj = Instantiate (Ballons, intial_Position, Quaternion.Euler (0f, 0f, random_Z_Position)) as GameObject;
+			GameObject myobj = Instantiate (Ballons, intial_Position, Quaternion.Euler (0f, 0f, random_Z_Position));
 			myobj.transform.parent = ColneParent.transform;
 			// Rocks between the start tilt and its absolute value, so a tilt of -20 swings to 20
 			// and back each second.

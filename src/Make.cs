@@ -645,12 +645,12 @@ public class Make : MonoBehaviour
 		for(int i=0;i<16;i++)
 		{
 			
-			float tx = (float)UnityEngine.Random.Range(0.23f, -0.26f);
+			float tx = UnityEngine.Random.Range(0.23f, -0.26f);
 			
 			iTween.MoveTo(beads[i], iTween.Hash("position", new Vector3(tx, 1.05f), "time", 0.4f, "islocal",true, "easetype", iTween.EaseType.linear));
 			yield return new WaitForSeconds(0.3f);
-			float xbd=(float)UnityEngine.Random.Range(2.17f,-0.1f);
-			float ybd=(float)UnityEngine.Random.Range(3.52f,3.70f);
+			float xbd=UnityEngine.Random.Range(2.17f,-0.1f);
+			float ybd=UnityEngine.Random.Range(3.52f,3.70f);
 			iTween.MoveTo(beads[i], iTween.Hash("position", new Vector3(xbd, ybd), "time", 1f, "islocal",true, "easetype", iTween.EaseType.linear));
 			yield return new WaitForSeconds(0.1f);
 			GameObject.Find("beadsS").GetComponent<AudioSource>().Play();

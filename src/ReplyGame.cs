@@ -15,7 +15,7 @@ public class ReplyGame : MonoBehaviour {
 		if(Utility.getTouched_Phase2D(0) == TouchPhase.Began && Utility.isClicked_2D(GetComponent<BoxCollider2D>())) 
 		{ 
 			// Reloads the active scene by name, restarting the game.
-			SceneManager.LoadScene (SceneManager.GetActiveScene().name.ToString ());
+			SceneManager.LoadScene (SceneManager.GetActiveScene().name);
 		}
 	}
 }

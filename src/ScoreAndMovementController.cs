@@ -31,7 +31,7 @@ public class ScoreAndMovementController : MonoBehaviour {
 			b_stop = false;
 			GetComponent<AudioSource>().Play();
 			gameObject.GetComponent<SpriteRenderer>().enabled=false;
-			if((bool)Blast)
+			if(Blast)
 			{
 				Blast.SetActive (true);
 				Invoke ("blast", 0.02f);
@@ -46,7 +46,7 @@ public class ScoreAndMovementController : MonoBehaviour {
 
 	void blast()
 	{
-		if((bool)Blast)
+		if(Blast)
 		{
 			Blast.SetActive (false);
 
