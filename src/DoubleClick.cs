@@ -14,8 +14,8 @@ public class DoubleClick : MonoBehaviour
 	/// <summary>
 	/// A second tap counts only if it comes between 0.065 s and 0.5 s after the first.
 	/// </summary>
-	private TimeSpan maxDuration = TimeSpan.FromSeconds (0.5);   // The amount of time that should be the maximum disregarding tap
-	private TimeSpan minDuration = TimeSpan.FromSeconds (0.065);   // The amount of time that should be the minimum disregarding tap
+	private TimeSpan maxDuration = TimeSpan.FromSeconds (MAX_TIME_TO_CLICK);   // The amount of time that should be the maximum disregarding tap
+	private TimeSpan minDuration = TimeSpan.FromSeconds (MIN_TIME_TO_CLICK);   // The amount of time that should be the minimum disregarding tap
 
 	public bool IsDebug { get; set; }       // For debuging purposes
 
