@@ -7,10 +7,10 @@ public class Audio : MonoBehaviour {
 	/// start music again.
 	/// </summary>
 	void Awake() {
-		GameObject effigy = GameObject.Find ("GamePlayM");
-		if(effigy) {
+		GameObject gamePlayMusic = GameObject.Find ("GamePlayM");
+		if(gamePlayMusic) {
 			SoundInit.AudioBegin = false;
-			Destroy (effigy);
+			Destroy (gamePlayMusic);
 		}
 	}
 	// Use this for initialization

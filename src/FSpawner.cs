@@ -74,8 +74,8 @@ public class FSpawner : MonoBehaviour {
 		float startXPos = screenCenterX - (noOfColumns - 1) * spriteWidth;
 		float startYPos = screenCenterY + (noOfRows - 1) * spriteHeight;
 		
-		int karma = 0;
-		// The odd cell is counted in row-major order, the same way karma counts cells.
+		int cell = 0;
+		// The odd cell is counted in row-major order, the same way cell counts them.
 		int num = Random.Range (0, noOfRows*noOfColumns);
 		
 		for(int i=0; i < noOfRows; i++)
@@ -84,15 +84,15 @@ public class FSpawner : MonoBehaviour {
 			{
 				// A z of 10 places sprites ten units in front of the camera.
 				position = Camera.main.ScreenToWorldPoint( new Vector3(startXPos, startYPos, 10) );
-				if(num==karma){
-					spritez[karma] = Instantiate (character[1], position, Quaternion.identity);
+				if(num==cell){
+					spritez[cell] = Instantiate (character[1], position, Quaternion.identity);
 				} else {
-					spritez[karma] = Instantiate (character[0], position, Quaternion.identity);
+					spritez[cell] = Instantiate (character[0], position, Quaternion.identity);
 				}
 				
 				startXPos += spriteWidth * 2;
 				
-				karma++;
+				cell++;
 			}		
 			
 			startYPos -= spriteHeight * 2;

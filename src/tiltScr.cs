@@ -24,12 +24,12 @@ public class tiltScr : MonoBehaviour
 		if (accelX < min)
 			return 0.0f;
 		
-		float sign = (accelX - min) / (max - min);
+		float tilt = (accelX - min) / (max - min);
 
 		if (Input.acceleration.x < 0.0f)
-			return sign;
+			return tilt;
 		
-		return -sign;
+		return -tilt;
 	}
 
 	// Update is called once per frame
